@@ -1,0 +1,26 @@
+using System;
+using System.Runtime.CompilerServices;
+
+[Serializable]
+public class TheLanguage : UnityEngine.MonoBehaviour
+{
+    /// <summary>
+    /// Static, so the choice outlives the scene change. 0 is traditional Chinese, 1 simplified, 2
+    /// English.
+    /// </summary>
+    [NonSerialized()]
+    public static int language = 2;
+    public TheLanguage()
+    {
+    }
+    public virtual void Start()
+    {
+    }
+    //Update is called once per frame
+    public virtual void Update()
+    {
+    }
+    public virtual void Main()
+    {
+    }
+}
