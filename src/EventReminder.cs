@@ -185,4 +185,36 @@ public partial class EventReminder : MonoBehaviour {
 		if (GUI.Button (new Rect ((Screen.width / 2) - 100, (Screen.height / 2) + 70, 200, 30), gui_exit)) 
 			Application.Quit();
 	}
+
+	/// <summary>
+	/// Every call plays the hitter; the hit camera flashes after three seconds of wipe and the
+	/// message shows after five.
+	/// </summary>
+	public virtual void Wipe() {
+		HitterSound hitterSound = (HitterSound)GetComponent (typeof(HitterSound));
+		hitterSound.PlayFastSound ();
+
+		if(wipeTimer>3)
+			((HitFlash)theHit.GetComponent (typeof(HitFlash))).Flash();
+		if(wipeTimer>5) {
+			Screen.showCursor = true;
+			((GameMenu)theRunner.GetComponent (typeof(GameMenu))).enabled=false;
+			GUI.Label (new Rect ((Screen.width / 2) - 100, (Screen.height / 2) - 90, 200, 120), gui_wipe);
+			if (GUI.Button (new Rect ((Screen.width / 2) - 100, (Screen.height / 2) + 30, 200, 30), gui_startagain))
+				Application.LoadLevel("LonganTree");
+		}
+	}
+
+	/// <summary>
+	/// Morning has no timeout; it stays on screen until Restart or Exit is pressed.
+	/// </summary>
+	public virtual void Morning() {
+		Screen.showCursor = true;
+		((GameMenu)theRunner.GetComponent (typeof(GameMenu))).enabled=false;
+		GUI.Label (new Rect ((Screen.width / 2) - 100, (Screen.height / 2) - 90, 200, 120), gui_morning);
+		if (GUI.Button (new Rect ((Screen.width / 2) - 100, (Screen.height / 2) + 30, 200, 30), gui_startagain))
+			Application.LoadLevel("LonganTree");
+		if (GUI.Button (new Rect ((Screen.width / 2) - 100, (Screen.height / 2) + 70, 200, 30), gui_exit))
+			Application.Quit();
+	}
 }
