@@ -24,7 +24,7 @@ public class HitFlash : MonoBehaviour {
 			((Camera)GetComponent (typeof(Camera))).backgroundColor = Color.Lerp (Color.black, Color.red, 3.33f * flashTimer);
 			flashTimer=flashTimer + Time.deltaTime;
 		}
-		else if (ifFlash == true && flashTimer > 0.1f) {
+		else if (ifFlash == true && flashTimer >= 0.1f) {
 			((Camera)GetComponent (typeof(Camera))).backgroundColor = Color.Lerp (Color.black, Color.red, 2.0f - 3.33f * flashTimer);
 			flashTimer=flashTimer + Time.deltaTime;
 		}
