@@ -40,7 +40,7 @@ public static class Program {
 	public static bool Command (string line) {
 		string[] words = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
 		int playedBefore = Engine.played.Count;
-		if (words.Length >= 2 && words[0] == "wait" && float.TryParse (words[1], out float seconds)) {
+		if (words.Length >= 2 && words[0] == "wait" && float.TryParse (words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds)) {
 			foreach (string key in words.Skip (2))
 				if (Enum.TryParse (key, out KeyCode code))
 					Input.held.Add (code);
