@@ -27,6 +27,14 @@ public class GameTests {
 		Input.held.Clear ();
 	}
 
+	/// <summary>Walks in short bursts, 2.5 s each, that keep the speed under 2 and stop the listening.</summary>
+	static void Bursts (int count) {
+		for (int burst = 0; burst < count; burst++) {
+			Do ("wait 0.5 UpArrow");
+			Do ("wait 2");
+		}
+	}
+
 	static T Get<T> (string name) where T : Component {
 		return (T)Program.Find (name).GetComponent (typeof(T));
 	}
@@ -218,6 +226,7 @@ public class GameTests {
 
 	// 7. Nature's verdict and its messages.
 	const string free = "You are no longer danger to the Longan Forest and you can enjoy everything here.";
+	const string morning = "It's dawn now and in the confused mode, your dream finally ended and you waked up.";
 	const string veryFree = "You are a part of the Longan Forest and before the morning, everything belongs to you.";
 
 	[Fact]
@@ -260,11 +269,7 @@ public class GameTests {
 	[Fact]
 	public void AWipePlaysTheHitterFlashesShowsTheMessageAndRestartReloads () {
 		Start ("LonganTree");
-		// Short bursts keep the speed under 2 and stop the listening.
-		for (int burst = 0; burst < 13; burst++) {
-			Do ("wait 0.5 UpArrow");
-			Do ("wait 2");
-		}
+		Bursts (13);
 		Assert.Single (Played ("Nature fastSound"));
 		float red = 0;
 		Camera hit = Get<Camera> ("Hit");
@@ -282,10 +287,7 @@ public class GameTests {
 	public void AWarningComesBeforeTheWipeOnceTheFastestRunFallsBehind () {
 		Start ("LonganTree");
 		Do ("wait 10 UpArrow");
-		for (int burst = 0; burst < 15; burst++) {
-			Do ("wait 0.5 UpArrow");
-			Do ("wait 2");
-		}
+		Bursts (15);
 		Assert.Single (Played ("Nature slowSound"));
 		Assert.Empty (Played ("Nature fastSound"));
 		Do ("wait 12");
@@ -297,9 +299,9 @@ public class GameTests {
 		Start ("LonganTree");
 		// The scripts' float timer passes 1500 at about 1498.6 s of frames.
 		Do ("wait 1495");
-		Assert.False (Shows ("It's dawn now and in the confused mode, your dream finally ended and you waked up."));
+		Assert.False (Shows (morning));
 		Do ("wait 5");
-		Assert.True (Shows ("It's dawn now and in the confused mode, your dream finally ended and you waked up."));
+		Assert.True (Shows (morning));
 		Assert.False (Shows (veryFree));
 		Assert.False (MenuEnabled ());
 		Assert.False (Do ("click Exit"));
