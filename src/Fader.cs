@@ -27,6 +27,8 @@ public class Fader : MonoBehaviour {
 		
 		if (isShow) {
 			float temp = guiTexture.color.a + Time.deltaTime / 2;
+			if (temp > 1)
+				temp = 1;
 			Color now = guiTexture.color;
 			now.a = temp;
 			guiTexture.color = now;
@@ -34,6 +36,8 @@ public class Fader : MonoBehaviour {
 		
 		if (isHide) {
 			float temp = guiTexture.color.a - Time.deltaTime / 2;
+			if (temp < 0)
+				temp = 0;
 			Color now = guiTexture.color;
 			now.a = temp;
 			guiTexture.color = now;

@@ -322,5 +322,14 @@ public class GameTests {
 		fader.Show ();
 		Do ("wait 0.5");
 		Assert.Equal (0.75f, texture.color.a, 2);
+		// Held past full or empty, each fade stops there, so the reverse starts at once.
+		Do ("wait 1");
+		fader.Hide ();
+		Do ("wait 0.5");
+		Assert.Equal (0.75f, texture.color.a, 2);
+		Do ("wait 2");
+		fader.Show ();
+		Do ("wait 0.5");
+		Assert.Equal (0.25f, texture.color.a, 2);
 	}
 }
