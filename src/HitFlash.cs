@@ -21,11 +21,11 @@ public class HitFlash : MonoBehaviour {
 			ifFlash=false;
 		}
 		else if (ifFlash == true && flashTimer < 0.1f) {
-			((Camera)GetComponent (typeof(Camera))).backgroundColor = Color.Lerp (Color.black, Color.red, 3.33f * flashTimer);
+			((Camera)GetComponent (typeof(Camera))).backgroundColor = Color.Lerp (Color.black, Color.red, 10.0f * flashTimer);
 			flashTimer=flashTimer + Time.deltaTime;
 		}
 		else if (ifFlash == true && flashTimer >= 0.1f) {
-			((Camera)GetComponent (typeof(Camera))).backgroundColor = Color.Lerp (Color.black, Color.red, 2.0f - 3.33f * flashTimer);
+			((Camera)GetComponent (typeof(Camera))).backgroundColor = Color.Lerp (Color.black, Color.red, 2.0f - 10.0f * flashTimer);
 			flashTimer=flashTimer + Time.deltaTime;
 		}
 	}
