@@ -117,7 +117,7 @@ public class FootSound : MonoBehaviour {
 		// initialSpeed.
 		audio.volume = 0.8f - 0.03f * (runnerscript.getSpeed () - runnerscript.initialSpeed);
 		if (audio.volume < 0.1f)
-						audio.volume = 0.2f;
+						audio.volume = 0.1f;
 
 		audio.pitch = 0.8f + 0.03f * (runnerscript.getSpeed () - runnerscript.initialSpeed);
 		if (audio.pitch > 1.5f)
