@@ -42,12 +42,15 @@ public class HeadMove : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Moves the offset one step toward 0; it may overshoot slightly past 0 and correct on a later
-	/// call.
+	/// Moves the offset one step toward 0; within one step of 0 it settles at 0.
 	/// </summary>
 	public virtual void MoveBack () {
 		RunnerMove runnerscript = (RunnerMove)theRunner.GetComponent (typeof(RunnerMove));
 
+		if (Mathf.Abs (upAndDownOffset) < Time.deltaTime * 0.3f) {
+			upAndDownOffset = 0;
+			transform.position = new Vector3 (transform.position.x, runnerscript.transform.position.y, transform.position.z);
+		}
 		if (upAndDownOffset > 0) 
 						MoveDown ();
 		
