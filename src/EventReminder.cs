@@ -112,7 +112,8 @@ public partial class EventReminder : MonoBehaviour {
 		HitterSound hitterSound = (HitterSound)GetComponent (typeof(HitterSound));
 		hitterSound.PlaySlowSound ();
 		
-		showTimer=showTimer+Time.deltaTime;
+		if (Event.current.type == EventType.Repaint)
+			showTimer=showTimer+Time.deltaTime;
 		if(showTimer>3) {
 			ifWarning=false;
 			showTimer=0;
@@ -134,7 +135,8 @@ public partial class EventReminder : MonoBehaviour {
 		
 		// showTimer is shared by Warning, Far and Free, and is reset to 0 only when one of them
 		// times out.
-		showTimer=showTimer+Time.deltaTime;
+		if (Event.current.type == EventType.Repaint)
+			showTimer=showTimer+Time.deltaTime;
 		if(showTimer>10) {
 			((GameMenu)theRunner.GetComponent (typeof(GameMenu))).enabled=true;
 			isFar=false;
@@ -166,7 +168,8 @@ public partial class EventReminder : MonoBehaviour {
 			isFree=false;
 		} 
 		
-		showTimer=showTimer+Time.deltaTime;
+		if (Event.current.type == EventType.Repaint)
+			showTimer=showTimer+Time.deltaTime;
 		if(showTimer>10) {
 			((GameMenu)theRunner.GetComponent (typeof(GameMenu))).enabled=true;
 			isFree=false;

@@ -118,7 +118,12 @@ public class StartScene : UnityEngine.MonoBehaviour
         if (this.environmentShow)
         {
             UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width/2 - 300, UnityEngine.Screen.height/3, 600, 300), this.environmentExplanation);
-            this.startExplanationTime += UnityEngine.Time.deltaTime;
+            // OnGUI runs once for each GUI event, several times a frame; the time counts on the
+            // repaint alone.
+            if (UnityEngine.Event.current.type == UnityEngine.EventType.Repaint)
+            {
+                this.startExplanationTime += UnityEngine.Time.deltaTime;
+            }
             // Once the right key is seen, every later OnGUI pass draws the loading text and asks
             // for the level again until it replaces this scene.
             if (this.isLoading)

@@ -65,6 +65,16 @@ namespace UnityEngine {
 	}
 
 	/// <summary>
+	/// The event that an OnGUI call handles; the stand-in calls OnGUI once a frame, as its repaint.
+	/// </summary>
+	public class Event {
+		public static Event current = new Event ();
+		public EventType type = EventType.Repaint;
+	}
+
+	public enum EventType { Repaint }
+
+	/// <summary>
 	/// Records each request in Engine.happened for the host to act on; nothing leaves the machine.
 	/// </summary>
 	public static class Application {
