@@ -69,14 +69,14 @@ public class NoseSound : UnityEngine.MonoBehaviour
         }
         // Volume is -0.2 at initialSpeed and rises 0.04 per unit of extra speed, e.g. 10 over
         // gives 0.2 and 30 over reaches the cap of 1.
-        this.audio.volume = (float) -0.2 + (float) 0.04*(runnerMove.getSpeed() - runnerMove.initialSpeed);
+        this.audio.volume = -0.2f + 0.04f*(runnerMove.getSpeed() - runnerMove.initialSpeed);
         if (this.audio.volume > 1)
         {
             this.audio.volume = 1;
         }
         // Pitch starts at 0.6 at initialSpeed and hits the cap of 1 at 10 units over, so it stops
         // rising well before volume does.
-        this.audio.pitch = (float) 0.6 + (float) 0.04*(runnerMove.getSpeed() - runnerMove.initialSpeed);
+        this.audio.pitch = 0.6f + 0.04f*(runnerMove.getSpeed() - runnerMove.initialSpeed);
         if (this.audio.pitch > 1)
         {
             this.audio.pitch = 1;

@@ -68,13 +68,13 @@ public class RunnerMove : UnityEngine.MonoBehaviour
                 // second beyond.
                 if (this.speed < 1.5f)
                 {
-                    this.speed = (float) 1.5;
+                    this.speed = 1.5f;
                 }
                 else
                 {
                     if (this.speed < 10)
                     {
-                        this.speed *= (float) 1 + UnityEngine.Time.deltaTime/30;
+                        this.speed *= 1 + UnityEngine.Time.deltaTime/30;
                     }
                     else
                     {
@@ -92,9 +92,9 @@ public class RunnerMove : UnityEngine.MonoBehaviour
             }
             // A side hit cuts speed by 20%, plays the brush sound and pushes the runner back a
             // little each frame.
-            if (((int) characterController.collisionFlags & (int) UnityEngine.CollisionFlags.Sides) != 0)
+            if ((characterController.collisionFlags & UnityEngine.CollisionFlags.Sides) != 0)
             {
-                this.speed *= (float) 0.8;
+                this.speed *= 0.8f;
                 bodySound.PlayPassBy();
                 this.HitMoveBack();
             }
@@ -147,15 +147,15 @@ public class RunnerMove : UnityEngine.MonoBehaviour
     }
     public virtual void MoveForward()
     {
-        this.moveDirection.z -= (float) 0.1/this.speed;
+        this.moveDirection.z -= 0.1f/this.speed;
     }
     public virtual void MoveBack()
     {
-        this.moveDirection.z += (float) 0.1/this.speed;
+        this.moveDirection.z += 0.1f/this.speed;
     }
     public virtual void HitMoveBack()
     {
-        this.moveDirection.z += (float) 1*UnityEngine.Time.deltaTime;
+        this.moveDirection.z += 1*UnityEngine.Time.deltaTime;
     }
     public virtual void Main()
     {
