@@ -1,6 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class StartScene : UnityEngine.MonoBehaviour
@@ -139,7 +137,7 @@ public class StartScene : UnityEngine.MonoBehaviour
                 {
                     // The prompt is joined as prefix + direction word + suffix, in the chosen
                     // language.
-                    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width/2 - 120, 2*UnityEngine.Screen.height/3, 300, 30), RuntimeServices.op_Addition(RuntimeServices.op_Addition(this.startExplanation1, this.startExplanation0), this.startExplanation2));
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(UnityEngine.Screen.width/2 - 120, 2*UnityEngine.Screen.height/3, 300, 30), this.startExplanation1 + this.startExplanation0 + this.startExplanation2);
                     if (this.whichKey == 0)
                     {
                         this.startExplanation0 = this.upWord;

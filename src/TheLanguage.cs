@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 [Serializable]
 public class TheLanguage : UnityEngine.MonoBehaviour
