@@ -83,7 +83,4 @@ public class NoseSound : UnityEngine.MonoBehaviour
         this.isInspiratory = !this.isInspiratory;
         this.audio.Play();
     }
-    public virtual void Main()
-    {
-    }
 }

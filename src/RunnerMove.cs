@@ -155,7 +155,4 @@ public class RunnerMove : UnityEngine.MonoBehaviour
     {
         this.moveDirection.z += 1*UnityEngine.Time.deltaTime;
     }
-    public virtual void Main()
-    {
-    }
 }

@@ -215,7 +215,4 @@ public class StartScene : UnityEngine.MonoBehaviour
             }
         }
     }
-    public virtual void Main()
-    {
-    }
 }

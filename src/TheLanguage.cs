@@ -9,17 +9,11 @@ public class TheLanguage : UnityEngine.MonoBehaviour
     /// </summary>
     [NonSerialized()]
     public static int language = 2;
-    public TheLanguage()
-    {
-    }
     public virtual void Start()
     {
     }
     //Update is called once per frame
     public virtual void Update()
-    {
-    }
-    public virtual void Main()
     {
     }
 }
