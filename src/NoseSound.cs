@@ -29,38 +29,38 @@ public class NoseSound : UnityEngine.MonoBehaviour
         RunnerMove runnerMove = (RunnerMove) this.theRunner.GetComponent(typeof(RunnerMove));
         // Range(0, 3) on ints yields 0 to 2. A repeat of the last pick shifts to the next index,
         // so the same clip never plays twice running.
-        int num = UnityEngine.Random.Range(0, 3);
-        if (num == this.lastChoose)
+        int playsound = UnityEngine.Random.Range(0, 3);
+        if (playsound == this.lastChoose)
         {
-            num = ((num + 1) % 3);
+            playsound = (playsound + 1) % 3;
         }
-        this.lastChoose = num;
+        this.lastChoose = playsound;
         if (this.isInspiratory)
         {
-            if (num == 0)
+            if (playsound == 0)
             {
                 this.audio.clip = this.breathInspiratory1;
             }
-            if (num == 1)
+            if (playsound == 1)
             {
                 this.audio.clip = this.breathInspiratory2;
             }
-            if (num == 2)
+            if (playsound == 2)
             {
                 this.audio.clip = this.breathInspiratory3;
             }
         }
         else
         {
-            if (num == 0)
+            if (playsound == 0)
             {
                 this.audio.clip = this.breathExpiratory1;
             }
-            if (num == 1)
+            if (playsound == 1)
             {
                 this.audio.clip = this.breathExpiratory2;
             }
-            if (num == 2)
+            if (playsound == 2)
             {
                 this.audio.clip = this.breathExpiratory3;
             }
