@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 [System.Serializable]
-public partial class EventReminder : MonoBehaviour {
+public class EventReminder : MonoBehaviour {
 	public GameObject theRunner;
 	public GameObject theHit;
 	/// <summary>
