@@ -1,4 +1,4 @@
-// The jobs, played through the scenes as example/ builds them and its frame loop, then the rules
+// The game, played through the scenes as example/ builds them and its frame loop, then the rules
 // they rest on.
 using System;
 using System.Linq;
@@ -59,7 +59,7 @@ public class GameTests {
 		return Get<GameMenu> ("Runner").enabled;
 	}
 
-	// 1. The splash.
+	// The splash.
 	[Fact]
 	public void SplashFadesInHoldsFadesOutThenLoadsTheStartScene () {
 		Start ("Splash");
@@ -81,7 +81,7 @@ public class GameTests {
 		Assert.Equal (new[] { "open http://taldania.example" }, Engine.happened.Where (h => h.StartsWith ("open")));
 	}
 
-	// 2. The start scene.
+	// The start scene.
 	[Theory]
 	[InlineData ("開始遊戲", 0, "淩晨時分")]
 	[InlineData ("开始游戏", 1, "凌晨时分")]
@@ -118,7 +118,7 @@ public class GameTests {
 		Assert.Contains ("quit", Engine.happened);
 	}
 
-	// 3. Running, jumping and side contacts.
+	// Running, jumping and side contacts.
 	[Fact]
 	public void UpStartsAt1Point5AndSpeedsUpReleaseSlowsDownBrakesAndNeverBelowInitialSpeed () {
 		Start ("LonganTree");
@@ -165,7 +165,7 @@ public class GameTests {
 		Assert.Single (Played ("Body passSound"));
 	}
 
-	// 4. Steps, breath and head bob.
+	// Steps, breath and head bob.
 	[Fact]
 	public void StepsBreathAndHeadBobFollowTheSpeed () {
 		Start ("LonganTree");
@@ -189,7 +189,7 @@ public class GameTests {
 		}
 	}
 
-	// 5. The birds.
+	// The birds.
 	[Fact]
 	public void TheBirdsVolumeEasesTowardOneOverSpeedPlusOne () {
 		Start ("LonganTree");
@@ -199,7 +199,7 @@ public class GameTests {
 		Assert.InRange (Get<AudioSource> ("Birds").volume, 1 / (Speed () + 1), 0.85f);
 	}
 
-	// 6. The forest wraps.
+	// The forest wraps.
 	[Fact]
 	public void TheForestWrapsAtAHundredAndTheDistanceCountsTheUnwrappedWay () {
 		Start ("LonganTree");
@@ -224,7 +224,7 @@ public class GameTests {
 		Assert.Equal (Math.Sqrt (x * x + z * z), Get<MapCycling> ("Nature").GetDistance (), 0);
 	}
 
-	// 7. Nature's verdict and its messages.
+	// Nature's verdict and its messages.
 	const string free = "You are no longer danger to the Longan Forest and you can enjoy everything here.";
 	const string morning = "It's dawn now and in the confused mode, your dream finally ended and you waked up.";
 	const string veryFree = "You are a part of the Longan Forest and before the morning, everything belongs to you.";
@@ -307,7 +307,7 @@ public class GameTests {
 		Assert.False (Do ("click Exit"));
 	}
 
-	// 8. Fader.
+	// Fader.
 	[Fact]
 	public void FaderHidesAndShowsAtHalfAUnitASecond () {
 		Start ("GameStarter");
